@@ -1,0 +1,2 @@
+// Stand-in for the asset bundle library: a namespace for `using AssetBundles;` (it needs a type).
+namespace AssetBundles { internal class Placeholder { } }
