@@ -163,7 +163,7 @@ public class UIActivityGoodsList : MonoBehaviour
                 {
                     // New items sit at slot i+1, so slot 0 stays empty and positions are multiples
                     // of the stride, as OnSwipeClick expects.
-                    _Template.transform.localPosition = new Vector3(0, Gap.y * (i + 1) + ItemSize.y * (i + 1) * -1, 0);
+                    _Template.transform.localPosition = new Vector3(0, Gap.y * (i + 1) + ItemSize.y * (i + 1), 0);
                 }
                 //横屏
                 else

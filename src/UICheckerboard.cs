@@ -401,6 +401,7 @@ public class UICheckerboard : UIPanelBase
         // The move starts later, from RollResult and then a mask click, once the server answers
         // MazeRoll.
         tableStop = false;
+        star_off = false;
 
         //发送请求
         mySingleton<MyNetManager>.Instance.activitycontroller.MazeRoll();

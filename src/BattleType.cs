@@ -1,0 +1,5 @@
+// 战斗类型
+public enum BattleType
+{
+    Maze,
+}

@@ -1,0 +1,5 @@
+// 日签到物品描述
+public class DayGoodsDescConfig
+{
+    public string desc;
+}

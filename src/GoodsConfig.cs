@@ -1,0 +1,5 @@
+// 物品
+public class GoodsConfig
+{
+    public string name;
+}

@@ -1,0 +1,6 @@
+// 英雄
+public class HeroConfig
+{
+    public int id;
+    public int icon;
+}

@@ -1,0 +1,4 @@
+// 列表条目的数据
+public interface IGridDataHolder
+{
+}

@@ -1,0 +1,5 @@
+// 界面管理
+public class MyUIManager
+{
+    public UIControl UI_Control = new UIControl();
+}
