@@ -53,7 +53,6 @@ public class MazeServer
             while (Serializer.NonGeneric.TryDeserializeWithLengthPrefix(stream, PrefixStyle.Base128, MessageId.Type, out request))
             {
                 var answer = Answer(request);
-                Console.WriteLine(request.GetType().Name + ": tile " + Pos + ", score " + Score + ", rolls " + Rolls + ", fails " + Fails + ", gold " + Gold);
                 Serializer.NonGeneric.SerializeWithLengthPrefix(stream, answer, PrefixStyle.Base128, MessageId.Of(answer));
             }
         }
