@@ -151,6 +151,7 @@ public class UIActivityGoodsList : MonoBehaviour
             {
                 _GridList[i].gameObject.SetActive(true);
                 _GridList[i].Reset();
+                _GridList[i].transform.localPosition = Axes == tk2dUIScrollableArea.Axes.YAxis ? new Vector3(0, Gap.y * (i + 1) + ItemSize.y * (i + 1), 0) : new Vector3(Gap.x * (i + 1) + ItemSize.x * (i + 1), 0, 0);
                 _GridList[i].SetData(_list[i]);
                 GridList.Insert(i, _GridList[i]);
             }
@@ -187,9 +188,7 @@ public class UIActivityGoodsList : MonoBehaviour
                 _GridList[i].gameObject.SetActive(false);
             }
         }
-        // Selects _Template, the most recently instantiated item. When every item comes from the
-        // pool, it is the one left from an earlier call.
-        ClickItem(_Template.GetComponent<UIDayLoginGoodsItem>());
+        ClickItem(GridList[_list.Count - 1].GetComponent<UIDayLoginGoodsItem>());
         //倒数第2个按钮初始化
         GoodsOne.SetData(_list[_list.Count - 1]);
     }

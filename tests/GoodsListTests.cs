@@ -30,6 +30,10 @@ public class GoodsListTests
         var lines = scene.List.ShowGoodsDesc.text.Split('\n');
         Assert.True(lines.Length > 1 && lines.All(line => line.Length * 8 <= 150));
         Assert.Equal(mySingleton<MyActivityManage>.Instance.DayGoodsDescConfig[1005].desc, string.Join(" ", lines));
+        scene.SetGoods(Ids.Take(3));
+        scene.Run(0.5f);
+        Assert.Equal(new float[] { 300, 100, 200 }, Items(scene).Select(i => i.transform.localPosition.y));
+        Assert.Equal("Gem", scene.List.ShowGoodsName.text);
     }
 
     [Fact]
