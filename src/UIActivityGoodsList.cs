@@ -41,13 +41,13 @@ public class UIActivityGoodsList : MonoBehaviour
         // centre. It is set back afterwards so that a tap-driven scroll does not select a second
         // time.
         _onSwipe = false;
-        // A swipe counts only if it moves more than 80 horizontally while its vertical value stays
-        // under 100. Anything else is ignored.
-        if (vector.x > 80 && vector.y < 100)//LEFT
+        // A swipe counts only if it moves more than 80 horizontally while its vertical distance
+        // stays under 100. Anything else is ignored.
+        if (vector.x > 80 && Math.Abs(vector.y) < 100)//LEFT
         {
             OnSwipeClick(1);
         }
-        else if (vector.x < -80 && vector.y < 100)//RIGHT
+        else if (vector.x < -80 && Math.Abs(vector.y) < 100)//RIGHT
         {
              OnSwipeClick(-1);
         }
@@ -211,6 +211,10 @@ public class UIActivityGoodsList : MonoBehaviour
     /// <param name="item"></param>
     public void ClickItem(UIDayLoginGoodsItem item)
     {
+        if (_onSwipe && (Axes == tk2dUIScrollableArea.Axes.XAxis ? item.transform.localPosition.x % (Gap.x + ItemSize.x) : item.transform.localPosition.y % (Gap.y + ItemSize.y)) != 0)
+        {
+            return;
+        }
         //第1次点击出发选中动画
         if (oldItem != null)
         {
