@@ -160,7 +160,7 @@ public class UICheckerboard : UIPanelBase
     private bool star_off;
     private UIEffect _effect;
     private UIMazeChest _chest;
-    private UnityEngine.Vector3 save;
+    private Vector3 save;
 
     #endregion
 
@@ -516,20 +516,17 @@ public class UICheckerboard : UIPanelBase
         {
             if (_heroConfig != null)
             {
-                GameObject temp = UnitFactory.Instance.CreateUnitAnim(_heroConfig.id);
-
                 _avatarID = _heroConfig.icon;
 
-                _heroAvatar = temp.GetComponent<Hero>();
+                _heroAvatar = UnitFactory.Instance.CreateUnitAnim(_heroConfig.id).GetComponent<Hero>();
                 _heroAvatar.transform.parent = HeroContainer.transform;
                 _heroAvatar.transform.localPosition = Vector3.one;
-                _heroAvatar.transform.localScale = new Vector3(1f, 1f, 1f);
+                _heroAvatar.transform.localScale = Vector3.one;
 
                 var batcount = _heroAvatar.GetComponentInChildren<SmoothMoves.BoneAnimation>();
-                GameObject figureObj = batcount.gameObject;
                 // Layer 8 and sorting order 80 keep the bone animation drawn above the board.
                 _heroAvatar.gameObject.layer = 8;
-                figureObj.gameObject.layer = 8;
+                batcount.gameObject.layer = 8;
                 batcount.GetComponent<Renderer>().sortingLayerID = 1;
                 batcount.GetComponent<Renderer>().sortingOrder = 80;
                 _heroAvatar.PlayByName("idle");
@@ -607,7 +604,7 @@ public class UICheckerboard : UIPanelBase
             //加载英雄
             LoadAvatar();
             //进度条比例
-            ProgBar.Value = (float)list[0].score / (float)mySingleton<MyActivityManage>.Instance.MazeScoreAwardList[4].score;
+            ProgBar.Value = (float)list[0].score / mySingleton<MyActivityManage>.Instance.MazeScoreAwardList[4].score;
             //设置领奖物品
             for (int i = 0; i < GoodsList.Length; i++)
             {
@@ -625,7 +622,7 @@ public class UICheckerboard : UIPanelBase
             //顶部信息 次数
             TimesText.text = "×" + list[0].remain_roll_times;
             //血量
-            Health.ShowStar((int)list[0].remail_fail_times);
+            Health.ShowStar(list[0].remail_fail_times);
             //价格
             GoldHealth.text = mySingleton<MyActivityManage>.Instance.MazeConfig.battle_fail_times_buy_gold.ToString();
 
@@ -653,7 +650,7 @@ public class UICheckerboard : UIPanelBase
     {
         // Chests are keyed by tile number in ChestList, which Finash and OpenBox look up by _pos.
         // LoadMap runs once from Start, so each key is added only once.
-        MazeCellConfig data = new MazeCellConfig();
+        MazeCellConfig data;
 
         for (int i = 1; i < Grid.Length + 1; i++)
         {
