@@ -82,7 +82,7 @@ public class Scene : IDisposable
     }
 
     // As the sign-in screen would.
-    public void SetGoods(IEnumerable<int> ids) => List.SetDate(ids.Select(id => (IGridDataHolder)new GoodsNode().Init(1, id, 1, 0, 1, 0, MyGoodsManager.Instance.GetGoodsConfig(id))).ToList());
+    public void SetGoods(IEnumerable<int> ids) => List.SetData(ids.Select(id => (IGridDataHolder)new GoodsNode().Init(1, id, 1, 0, 1, 0, MyGoodsManager.Instance.GetGoodsConfig(id))).ToList());
 
     // The board, its team screen, and the start script.
     public static Scene Maze()

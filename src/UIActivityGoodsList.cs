@@ -10,7 +10,7 @@ using System.Linq;
 public class UIActivityGoodsList : MonoBehaviour
 {
     public UIGridItem Template;
-    private UIGridItem _Template;
+    private UIGridItem _newItem;
     public tk2dUIScrollableArea.Axes Axes = tk2dUIScrollableArea.Axes.YAxis;
     public Vector2 ItemSize;
     public Vector2 Gap;
@@ -142,7 +142,7 @@ public class UIActivityGoodsList : MonoBehaviour
     /// 设置滑动条目
     /// </summary>
     /// <param name="_list"></param>
-    public void SetDate(List<IGridDataHolder> _list)
+    public void SetData(List<IGridDataHolder> _list)
     {
         GridList.Clear();
         for (int i = 0; i < _list.Count; i++)
@@ -157,25 +157,25 @@ public class UIActivityGoodsList : MonoBehaviour
             }
             else
             {
-                _Template = Instantiate(Template) as UIGridItem;
-                _Template.transform.parent = this.transform;
+                _newItem = Instantiate(Template) as UIGridItem;
+                _newItem.transform.parent = this.transform;
                 //竖屏
                 if (Axes == tk2dUIScrollableArea.Axes.YAxis)
                 {
                     // New items sit at slot i+1, so slot 0 stays empty and positions are multiples
                     // of the stride, as OnSwipeClick expects.
-                    _Template.transform.localPosition = new Vector3(0, Gap.y * (i + 1) + ItemSize.y * (i + 1), 0);
+                    _newItem.transform.localPosition = new Vector3(0, Gap.y * (i + 1) + ItemSize.y * (i + 1), 0);
                 }
                 //横屏
                 else
                 {
-                    _Template.transform.localPosition = new Vector3(Gap.x * (i + 1) + ItemSize.x * (i + 1), 0, 0);
+                    _newItem.transform.localPosition = new Vector3(Gap.x * (i + 1) + ItemSize.x * (i + 1), 0, 0);
                 }
-                _Template.transform.localScale = Vector3.one;
-                _Template.gameObject.SetActive(true);
-                _Template.SetData(_list[i]);
-                GridList.Add(_Template);
-                _GridList.Add(_Template);
+                _newItem.transform.localScale = Vector3.one;
+                _newItem.gameObject.SetActive(true);
+                _newItem.SetData(_list[i]);
+                GridList.Add(_newItem);
+                _GridList.Add(_newItem);
             }
         }
         // Surplus pooled items are reset and hidden, not destroyed, so a longer list later can

@@ -20,7 +20,7 @@ public class GoodsListTests
     }
 
     [Fact]
-    public void SetDateFillsTheListCentresTheLastItemAndShowsItsWrappedDescription()
+    public void SetDataFillsTheListCentresTheLastItemAndShowsItsWrappedDescription()
     {
         using var scene = Scene.Goods(Ids.Take(3));
         scene.SetGoods(Ids);
