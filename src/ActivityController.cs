@@ -46,8 +46,8 @@ public class ActivityController
                 break;
             case m_maze_battle_result_toc result:
                 //回到棋盘后由 _OnActived 重放
-                mySingleton<MyActivityManage>.Instance.SaveMazeBettle = true;
-                mySingleton<MyActivityManage>.Instance.SaveMazeBettleResult = result;
+                mySingleton<MyActivityManage>.Instance.SaveMazeBattle = true;
+                mySingleton<MyActivityManage>.Instance.SaveMazeBattleResult = result;
                 ui.ShowUI(UIConfig.ui_Checkerboard, 0);
                 break;
         }

@@ -17,8 +17,8 @@ public class MyActivityManage
     public Dictionary<int, MazeScoreAwardConfig> MazeScoreAwardList = Table<Dictionary<int, MazeScoreAwardConfig>>("maze_score_award");
     public MazeConfig MazeConfig = Table<MazeConfig>("maze");
     // 战斗后回到棋盘时重放的结果
-    public bool SaveMazeBettle;
-    public m_maze_battle_result_toc SaveMazeBettleResult;
+    public bool SaveMazeBattle;
+    public m_maze_battle_result_toc SaveMazeBattleResult;
 
     public static T Table<T>(string name)
     {

@@ -35,7 +35,7 @@ public class UICheckerboard : UIPanelBase
     public tk2dUIItem ClostBtn;
     #region 模型控制
     /// <summary>
-    /// Animation index played on the hero once a landing action is resolved in Finash.
+    /// Animation index played on the hero once a landing action is resolved in Finish.
     /// </summary>
     int playint;
     /// <summary>
@@ -229,9 +229,9 @@ public class UICheckerboard : UIPanelBase
             mySequence.Append(HOTween.To(HeroContainer.transform, 1f, "localPosition", Grid[_pos - 1].transform.localPosition + OffsetHero));
 
         }
-        // Finash runs only after the last tween, so the landing tile's action waits for the walk
+        // Finish runs only after the last tween, so the landing tile's action waits for the walk
         // to finish.
-        mySequence.AppendCallback(Finash);
+        mySequence.AppendCallback(Finish);
         mySequence.Play();
     }
 
@@ -457,10 +457,10 @@ public class UICheckerboard : UIPanelBase
 
         // When returning from a battle, the saved result is replayed instead of asking the server
         // for the maze state.
-        if (mySingleton<MyActivityManage>.Instance.SaveMazeBettle)
+        if (mySingleton<MyActivityManage>.Instance.SaveMazeBattle)
         {
-            BattleResult(mySingleton<MyActivityManage>.Instance.SaveMazeBettleResult);
-            mySingleton<MyActivityManage>.Instance.SaveMazeBettle = false;
+            BattleResult(mySingleton<MyActivityManage>.Instance.SaveMazeBattleResult);
+            mySingleton<MyActivityManage>.Instance.SaveMazeBattle = false;
         }
         else
         {
@@ -523,12 +523,12 @@ public class UICheckerboard : UIPanelBase
                 _heroAvatar.transform.localPosition = Vector3.one;
                 _heroAvatar.transform.localScale = Vector3.one;
 
-                var batcount = _heroAvatar.GetComponentInChildren<SmoothMoves.BoneAnimation>();
+                var boneAnimation = _heroAvatar.GetComponentInChildren<SmoothMoves.BoneAnimation>();
                 // Layer 8 and sorting order 80 keep the bone animation drawn above the board.
                 _heroAvatar.gameObject.layer = 8;
-                batcount.gameObject.layer = 8;
-                batcount.GetComponent<Renderer>().sortingLayerID = 1;
-                batcount.GetComponent<Renderer>().sortingOrder = 80;
+                boneAnimation.gameObject.layer = 8;
+                boneAnimation.GetComponent<Renderer>().sortingLayerID = 1;
+                boneAnimation.GetComponent<Renderer>().sortingOrder = 80;
                 _heroAvatar.PlayByName("idle");
             }
         }
@@ -545,7 +545,7 @@ public class UICheckerboard : UIPanelBase
     /// Resolves the tile the hero landed on. MazeCellListConfig is keyed by the 1-based tile
     /// number.
     /// </summary>
-    private void Finash()
+    private void Finish()
     {
         //播放完成
         star_off = false;
@@ -563,11 +563,11 @@ public class UICheckerboard : UIPanelBase
                 }, 10);
                 break;
             case (int)MazeCellType.eBox://开启宝箱
-                UIMazeChest tmpchest;
-                ChestList.TryGetValue(_pos, out tmpchest);
+                UIMazeChest chest;
+                ChestList.TryGetValue(_pos, out chest);
                 // The chest stays unopened until OpenBox; star_off stays false until then, so
                 // rolling is blocked.
-                tmpchest.PlayActivate();
+                chest.PlayActivate();
                 playint = 8;
                 break;
             case (int)MazeCellType.eFinish://完成
@@ -633,7 +633,7 @@ public class UICheckerboard : UIPanelBase
             //播放场景动画
             if (list[0].finish == 0)
             {
-                Finash();
+                Finish();
             }
             else
             {
@@ -648,7 +648,7 @@ public class UICheckerboard : UIPanelBase
     /// </summary>
     private void LoadMap()
     {
-        // Chests are keyed by tile number in ChestList, which Finash and OpenBox look up by _pos.
+        // Chests are keyed by tile number in ChestList, which Finish and OpenBox look up by _pos.
         // LoadMap runs once from Start, so each key is added only once.
         MazeCellConfig data;
 
@@ -712,9 +712,9 @@ public class UICheckerboard : UIPanelBase
     /// </summary>
     public void OpenBox()
     {
-        UIMazeChest tmpchest;
-        ChestList.TryGetValue(_pos, out tmpchest);
-        tmpchest.OpenedState();
+        UIMazeChest chest;
+        ChestList.TryGetValue(_pos, out chest);
+        chest.OpenedState();
         // Opening the chest completes the tile action and re-enables rolling.
         star_off = true;
     }
